@@ -128,7 +128,7 @@ public partial class Administrator_add_subject : System.Web.UI.Page
 
                 Hashtable registration = new Hashtable();
                 registration.Add("TABLENAME", "subject");
-                registration.Add("COLUMN_NAME", "subject_name, information");
+                registration.Add("COLUMN_NAME", "subject_name, subject_info");
                 registration.Add("COLUMN_VALUES", "'" + subject_name.Replace("'", "''") + "', '" + information.Replace("'", "''") + "'");
                 int message = bl.registration(registration);
                 if (message == -1)
