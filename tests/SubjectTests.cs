@@ -32,6 +32,10 @@ public class SubjectTests(Site site)
         Assert.Contains("value=\"Geometry\"", await browser.Link("<td>Geometry</td>", "Edit"));
         string html = await browser.Post("textbox_subject_name", "Solid geometry", "textbox_subject_info", "Shapes", "btn_save", "Save");
         Assert.Contains($"<td>{next}</td><td>Solid geometry</td><td>Shapes</td>", html);
+        await browser.Link("<td>Solid geometry</td>", "Edit");
+        Assert.Contains("This subject is already listed.", await browser.Post("textbox_subject_name", "O'Neill's Latin", "textbox_subject_info", "Solids", "btn_save", "Save"));
+        html = await browser.Post("textbox_subject_name", "Solid geometry", "textbox_subject_info", "Solids", "btn_save", "Save");
+        Assert.Contains($"<td>{next}</td><td>Solid geometry</td><td>Solids</td>", html);
 
         await browser.Post(browser.Control("<td>O&#39;Neill&#39;s Latin</td>", "checkbox_delete_subject"), "on", "btn_delete", "Delete");
         Assert.Contains("Deleted Successfully.", browser.html);

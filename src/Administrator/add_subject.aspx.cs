@@ -190,7 +190,8 @@ public partial class Administrator_add_subject : System.Web.UI.Page
     protected void CustomValidator_unique_subject_ServerValidate(object source, ServerValidateEventArgs args)
     {
         string subject_name = textbox_subject_name.Text;
-        bool flag = bl.check_unique_subject(subject_name);
+        string subject_id = HiddenField_save_type.Value == "update" ? HiddenField_subject_id.Value : "0";
+        bool flag = bl.check_unique_subject(subject_name, subject_id);
         if (flag == true)
         {
             args.IsValid = false;

@@ -125,9 +125,9 @@ public class Bussineslayer
         model_subject.subject_info = dt.Rows[0]["subject_info"].ToString();
         return model_subject;
     }
-    public bool check_unique_subject(string subject_name)
+    public bool check_unique_subject(string subject_name, string subject_id)
     {
-        return select("SELECT subject_id FROM subject WHERE subject_name=@p0 AND active=1", subject_name).Rows.Count > 0;
+        return select("SELECT subject_id FROM subject WHERE subject_name=@p0 AND active=1 AND subject_id<>@p1", subject_name, subject_id).Rows.Count > 0;
     }
     public DataTable Getsubjectlist()
     {
