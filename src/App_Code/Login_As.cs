@@ -1,7 +1,13 @@
+using System.Web;
+
 /// <summary>
-/// The kind of user that signed in last: "Administrator", "Faculty" or "Student".
+/// The kind of user signed in to this session: "Administrator", "Faculty" or "Student".
 /// </summary>
 public class Login_As
 {
-    public static string login_user_type;
+    public static string login_user_type
+    {
+        get { return (string)HttpContext.Current.Session["login_user_type"]; }
+        set { HttpContext.Current.Session["login_user_type"] = value; }
+    }
 }
