@@ -59,15 +59,12 @@ public partial class Administrator_faculty_details : System.Web.UI.Page
                 active = "1";
             }
             Hashtable hs = new Hashtable();
-            string value;
-            value = "active=" + active;
-            string condition;
-            condition = "user_id=" + user_id;
+            string value = "active=" + active;
+            string condition = "user_id=" + user_id;
             hs.Add("TABLENAME", "faculty");
             hs.Add("UPDATEVALUE", value);
             hs.Add("CONDITION", condition);
-            int result;
-            result = bl.update(hs);
+            int result = bl.update(hs);
             if (result == 1)
             {
                 label_success.Text = "Successfully";
@@ -145,8 +142,7 @@ public partial class Administrator_faculty_details : System.Web.UI.Page
     public void DeleteData(string faculty_id)
     {
         Hashtable hs = new Hashtable();
-        string condition;
-        condition = "user_id=" + faculty_id;
+        string condition = "user_id=" + faculty_id;
         hs.Add("TABLENAME", "faculty");
         hs.Add("CONDITION", condition);
         bl.delete(hs);
@@ -181,7 +177,7 @@ public partial class Administrator_faculty_details : System.Web.UI.Page
     {
         if (IsValid)
         {
-            int fk_subject_id = (Convert.ToInt32(DropDownList_subject.SelectedValue));
+            int fk_subject_id = Convert.ToInt32(DropDownList_subject.SelectedValue);
             string first_name = txtbox_first_name.Text.Replace("'", "''");
             string last_name = txtbox_last_name.Text.Replace("'", "''");
             string username = txtbox_username.Text.Replace("'", "''");
