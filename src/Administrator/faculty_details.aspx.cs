@@ -83,7 +83,6 @@ public partial class Administrator_faculty_details : System.Web.UI.Page
         {
             int index = Convert.ToInt32(e.CommandArgument.ToString());
             string user_id = gridview_faculty_detail.DataKeys[index].Values["user_id"].ToString();
-            string active = gridview_faculty_detail.DataKeys[index].Values["active"].ToString();
 
             detailsview_faculty_detail_zoom.DataSource = bl.getfacultydetailbyid(user_id);
             detailsview_faculty_detail_zoom.DataBind();

@@ -82,7 +82,6 @@ public partial class Administrator_student_details : System.Web.UI.Page
         {
             int index = Convert.ToInt32(e.CommandArgument.ToString());
             string student_id = gridview_student_detail.DataKeys[index].Values["user_id"].ToString();
-            string block_unblock = gridview_student_detail.DataKeys[index].Values["active"].ToString();
 
             DataTable dt = bl.getstudentdetailbyid(student_id);
             detailsview_student_detail_zoom.DataSource = dt;
