@@ -17,7 +17,7 @@ public partial class Administrator_change_profile_image : System.Web.UI.Page
             Response.Redirect("../login.aspx");
         }
         #endregion
-        #region Login Page Load
+        #region Change Profile Image Page Load
         if (login_user_type != "Administrator")
         {
             if (login_user_type == "Student")
